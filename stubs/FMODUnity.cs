@@ -4,16 +4,15 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace FMODUnity
-{
-    public static class RuntimeManager
-    {
-        public static readonly List<(string path, Vector3 position)> played = new List<(string, Vector3)>();
+namespace FMODUnity;
 
-        public static void PlayOneShot(string path, Vector3 position)
-        {
-            Console.WriteLine("FMOD: " + path + " at " + position);
-            played.Add((path, position));
-        }
+public static class RuntimeManager
+{
+    public static readonly List<(string path, Vector3 position)> played = new List<(string, Vector3)>();
+
+    public static void PlayOneShot(string path, Vector3 position)
+    {
+        Console.WriteLine("FMOD: " + path + " at " + position);
+        played.Add((path, position));
     }
 }

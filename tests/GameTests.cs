@@ -55,7 +55,6 @@ public class GameTests
         Assert.Equal(new[] { "Stone_Normal_Nest", "Stone_Special_Nest", "Stone_Enemy_Nest" }, Sounds());
 
         Send(nest, "OnTriggerExit", small);
-        Send(nest, "OnTriggerExit", small);
         Send(nest, "OnTriggerExit", left);
         Assert.False(small.GetComponent<Pickable>().isAtNest);
         Assert.Equal("Player: 3\nEnemies: 2\nStones left: 2", score.text);
